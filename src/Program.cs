@@ -27,7 +27,7 @@ namespace make_it_please_
                     string cretatorfilename = Console.ReadLine();
                     // File.Create would truncate an existing file to zero length, so existence is
                     // checked before creating.
-                    if (System.IO.File.Exists(creatorpath + "\\" + cretatorfilename))
+                    if (System.IO.File.Exists(creatorpath + "/" + cretatorfilename))
                     {
                         Console.WriteLine("Данный файл(" + cretatorfilename + ") уже существует, попробуйте его удалить или перемеиновать.");
                         PromoList.action.taskkill();
@@ -70,7 +70,7 @@ namespace make_it_please_
                             string text = Console.ReadLine();
                             // WriteAllText replaces the whole content, so only the last line typed
                             // is kept.
-                            System.IO.File.WriteAllText(creatorpath + "\\" + cretatorfilename, text);
+                            System.IO.File.WriteAllText(creatorpath + "/" + cretatorfilename, text);
                             Console.WriteLine("Текст успешно записан!");
                             // The 3000 ms pause keeps the success message visible before the
                             // screen is cleared.

@@ -47,6 +47,28 @@ namespace make_it_please_.Tests
             Assert.Equal(2, output.Split("Путь:").Length - 1);
         }
 
+        [Fact]
+        public void YWritesTheLineAndStartsOver()
+        {
+            string output = Run(dir + "\na.txt\nYhello world\n" + dir + "\nb.txt\nN");
+
+            Assert.Equal("hello world", File.ReadAllText(Path.Combine(dir, "a.txt")));
+            Assert.Contains("Текст успешно записан!", output);
+            Assert.True(File.Exists(Path.Combine(dir, "b.txt")));
+        }
+
+        [Fact]
+        public void RefusesAnExistingFile()
+        {
+            File.WriteAllText(Path.Combine(dir, "a.txt"), "keep");
+
+            string output = Run(dir + "\na.txt\n");
+
+            Assert.Contains("Данный файл(a.txt) уже существует", output);
+            Assert.DoesNotContain("Желаете", output);
+            Assert.Equal("keep", File.ReadAllText(Path.Combine(dir, "a.txt")));
+        }
+
         [Theory]
         [InlineData("/missing", "a.txt", "Путь {0}/missing не найден")]
         [InlineData("", "", "Для создания файла по этому пути({0}), требуются права администратора.")]
