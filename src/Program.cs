@@ -24,12 +24,12 @@ namespace make_it_please_
                     Console.WriteLine();
                     Console.WriteLine("Введите имя и тип файла");
 
-                    string cretatorfilename = Console.ReadLine();
+                    string creatorfilename = Console.ReadLine();
                     // File.Create would truncate an existing file to zero length, so existence is
                     // checked before creating.
-                    if (System.IO.File.Exists(creatorpath + "/" + cretatorfilename))
+                    if (System.IO.File.Exists(creatorpath + "/" + creatorfilename))
                     {
-                        Console.WriteLine("Данный файл(" + cretatorfilename + ") уже существует, попробуйте его удалить или перемеиновать.");
+                        Console.WriteLine("Данный файл(" + creatorfilename + ") уже существует, попробуйте его удалить или перемеиновать.");
                         PromoList.action.taskkill();
 
 
@@ -38,7 +38,7 @@ namespace make_it_please_
                     {
                         // File.Create returns an open FileStream; closing it at once releases the
                         // handle so WriteAllText below can open the same file.
-                        System.IO.File.Create(creatorpath + "/" + cretatorfilename).Close();
+                        System.IO.File.Create(creatorpath + "/" + creatorfilename).Close();
                     }
                     catch (DirectoryNotFoundException)
                     {
@@ -70,7 +70,7 @@ namespace make_it_please_
                             string text = Console.ReadLine();
                             // WriteAllText replaces the whole content, so only the last line typed
                             // is kept.
-                            System.IO.File.WriteAllText(creatorpath + "/" + cretatorfilename, text);
+                            System.IO.File.WriteAllText(creatorpath + "/" + creatorfilename, text);
                             Console.WriteLine("Текст успешно записан!");
                             // The 3000 ms pause keeps the success message visible before the
                             // screen is cleared.
