@@ -57,6 +57,13 @@ namespace make_it_please_
                         Console.WriteLine("Для создания файла по этому пути(" + creatorpath +"), требуются права администратора.");
                         PromoList.action.taskkill();
                     }
+                    catch (IOException)
+                    {
+                        // A name or path that is too long, or another I/O error, ends the program
+                        // the same way.
+                        Console.WriteLine("Не удалось создать файл(" + creatorfilename + ") по этому пути(" + creatorpath + ").");
+                        PromoList.action.taskkill();
+                    }
                     Console.WriteLine();
                     Console.WriteLine("Желаете ли вы записать что нибудь в ваш файл? [Y(да) | N(нет, выход из приложения)]");
                     // Any key other than Y or N matches no case, and the loop starts over with a

@@ -80,5 +80,14 @@ namespace make_it_please_.Tests
             Assert.DoesNotContain("Желаете", output);
             Assert.Empty(Directory.GetFileSystemEntries(dir));
         }
+
+        [Fact]
+        public void ATooLongNameEndsTheProgram()
+        {
+            string output = Run(dir + "\n" + new string('a', 300) + "\n");
+
+            Assert.Contains("Не удалось создать файл(", output);
+            Assert.DoesNotContain("Желаете", output);
+        }
     }
 }
